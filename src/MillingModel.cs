@@ -1,3 +1,5 @@
+using UnityEngine;
+
 namespace Fensalix.Coffee.Model
 {
     internal sealed class MillingModel : IControllableMillingModel
@@ -14,12 +16,13 @@ namespace Fensalix.Coffee.Model
         }
 
         /// <summary>
-        /// No upper bound is applied, so the amount added always equals the input.
+        /// The milled amount never goes above BeanAmount, so the amount added can be less than the
+        /// input, and is 0 once all beans are milled.
         /// </summary>
         public float TryAddMilledAmount(float amount)
         {
             float oldMilledAmount = MilledBeanAmount;
-            MilledBeanAmount += amount;
+            MilledBeanAmount = Mathf.Min(MilledBeanAmount + amount, BeanAmount);
             return MilledBeanAmount - oldMilledAmount;
         }
     }

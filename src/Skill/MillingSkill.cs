@@ -86,40 +86,6 @@ namespace Fensalix.Coffee.Model.Skill
         }
     }
 
-    /// <summary>
-    /// Takes effect only while milling: it does nothing to bean level and does nothing during
-    /// brewing.
-    /// </summary>
-    internal sealed class MillingFruitinessBonusMaster : ICoffeeSkillMaster
-    {
-        public MillingFruitinessBonusMaster(Vector2Int rangePercentage)
-        {
-            m_RangePercentage = rangePercentage;
-        }
-
-        private readonly Vector2Int m_RangePercentage;
-
-        public void ModifyBeanLevel(int beanIndex, IModifiableInteger levelModifier)
-        {
-        }
-
-        /// <summary>
-        /// Each milling sequence gets a new instance with fresh thresholds; the caller owns the
-        /// returned disposable and must dispose it.
-        /// </summary>
-        public IDisposable CreateMillingSequenceInstance(IMillingNotifierForSkillModification modifierNotifier)
-        {
-            return new MillingFruitinessBonusInstance(modifierNotifier, m_RangePercentage);
-        }
-
-        public IDisposable CreateBrewSequenceInstance(IBrewNotifierForSkillModification modifierNotifier)
-        {
-            // Disposable.Empty lets callers dispose every result the same way, even when nothing
-            // was subscribed.
-            return Disposable.Empty;
-        }
-    }
-
     internal sealed class MillingAcidityBonusMaster : ICoffeeSkillMaster
     {
         public MillingAcidityBonusMaster(Vector2Int rangePercentage)
@@ -184,36 +150,6 @@ namespace Fensalix.Coffee.Model.Skill
         public IDisposable CreateMillingSequenceInstance(IMillingNotifierForSkillModification modifierNotifier)
         {
             return new MillingBodyBonusInstance(modifierNotifier, m_RangePercentage);
-        }
-
-        public IDisposable CreateBrewSequenceInstance(IBrewNotifierForSkillModification modifierNotifier)
-        {
-            return Disposable.Empty;
-        }
-    }
-
-    /// <summary>
-    /// Adds a fixed percentage to the fruitiness bonus each time the milling taste bonus is
-    /// calculated.
-    /// </summary>
-    internal sealed class MillingFruitinessIncreseMaster : ICoffeeSkillMaster
-    {
-        public MillingFruitinessIncreseMaster(int bonusPercentage)
-        {
-            m_BonusPercentage = bonusPercentage;
-        }
-
-        private readonly int m_BonusPercentage;
-
-        public void ModifyBeanLevel(int beanIndex, IModifiableInteger levelModifier)
-        {
-        }
-
-        public IDisposable CreateMillingSequenceInstance(IMillingNotifierForSkillModification modifierNotifier)
-        {
-            // Uses += so that several skills stack; assigning instead would discard bonuses added
-            // by other subscribers.
-            return modifierNotifier.OnTasteBonusCalculating.Subscribe(modifier => { modifier.FruitinessBonus += m_BonusPercentage; });
         }
 
         public IDisposable CreateBrewSequenceInstance(IBrewNotifierForSkillModification modifierNotifier)
