@@ -97,7 +97,7 @@ namespace Fensalix.Coffee.Model
             if (m_isTasteChangeStarted)
             {
                 m_State.SetState(
-                    ratioOptimal > 0f,
+                    ratioOptimal >= m_DripperTorelantRange,
                     ratioOptimal / m_DripperTorelantRange);
 
                 m_ScrewState.SetState(

@@ -29,8 +29,8 @@ namespace Fensalix.Coffee.Model
                 deltaSum -= m_AverageDeltaSecondsAndOptimality[0].DeltaSeconds;
                 m_AverageDeltaSecondsAndOptimality.RemoveAt(0);
             }
-            // A total delta of zero, such as a single zero-second sample, divides by zero here.
-            AveragedOptimality = m_AverageDeltaSecondsAndOptimality.Sum(pair => pair.Optimality * pair.DeltaSeconds) / deltaSum;
+            // A total delta of zero, such as a single zero-second sample, takes the current value.
+            AveragedOptimality = deltaSum > 0f ? m_AverageDeltaSecondsAndOptimality.Sum(pair => pair.Optimality * pair.DeltaSeconds) / deltaSum : optimality;
         }
     }
 }

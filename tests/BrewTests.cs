@@ -49,6 +49,8 @@ namespace Fensalix.Coffee.Model.Tests
             Check.Taste(calculator.Difference, 0f, 0f, 0f, 0f, 0f);
 
             calculator.Update(14.5f, 1f, 0f);
+            calculator.Update(15f, 1f, 0f);
+            Assert.Equal((false, true), (calculator.State.IsOptimal, calculator.ScrewState.IsOptimal));
             calculator.Update(14f, 1f, 100f);
             Check.Taste(calculator.Difference, 0.45f, 0.9f, 0.75f, 0f, 0f);
             calculator.AddBonus(new CoffeeTaste() { Quality = 0.2f, Body = 0.1f });
