@@ -15,7 +15,7 @@ namespace Fensalix.Coffee.Model
 
         private readonly ITasteBonus m_TasteBonus;
 
-        private float m_DripperTorelantRange = 6f;
+        private float m_DripperTorelantRange = c_DripperTorelantRangeOrigin;
 
         private const float c_DripperOptimalAmount = 20f;
         private const float c_DripperOptimalRange = 3f;
