@@ -143,7 +143,6 @@ namespace Fensalix.Coffee.Model.Skill
         /// <returns>作成した技術</returns>
         public static ICoffeeSkillMaster CreateQualityBonusByFruitinessSkill(int bonusPercentage)
         {
-            // The tasting skills are built here, but their types live outside this set of classes.
             return new QualityBonusByFruitinessMaster(bonusPercentage);
         }
 
